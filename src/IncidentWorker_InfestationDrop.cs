@@ -23,7 +23,7 @@ public class IncidentWorker_InfestationDrop : IncidentWorker
         new Pair<int, float>(4, 0.4f)
     ];
 
-    private int RandomCountToDrop => CountChance.RandomElementByWeight((Pair<int, float> x) => x.Second).First;
+    private int RandomCountToDrop => CountChance.RandomElementByWeight(x => x.Second).First;
 
     protected override bool CanFireNowSub(IncidentParms parms)
     {
