@@ -44,8 +44,8 @@ public class IncidentWorker_InfestationDrop : IncidentWorker
             return false;
         // Example: 440 points and a curve factor of 1 give 2 hives. A result of 2.5 rounds to 2 or
         // 3 at random. The count is never below 1.
-        var val = Mathf.Max(GenMath.RoundRandom(parms.points * IncidentWorker_Infestation.PointsFactorCurve.Evaluate(parms.points) / 220f), 1);
-        SpawnHiveSkyfaller(pos, map, val, RandomCountToDrop);
+        var hiveCount = Mathf.Max(GenMath.RoundRandom(parms.points * IncidentWorker_Infestation.PointsFactorCurve.Evaluate(parms.points) / 220f), 1);
+        SpawnHiveSkyfaller(pos, map, hiveCount, RandomCountToDrop);
         SendStandardLetter(parms, new LookTargets(new TargetInfo(pos, map)));
         Find.TickManager.slower.SignalForceNormalSpeedShort();
         return true;
