@@ -53,14 +53,14 @@ public class IncidentWorker_InfestationDrop : IncidentWorker
 
     private static void SpawnHiveSkyfaller(IntVec3 pos, Map map, int hiveCount, int countToDrop)
     {
-        var val = (HiveDropSkyfaller)SkyfallerMaker.MakeSkyfaller(
+        var skyfaller = (HiveDropSkyfaller)SkyfallerMaker.MakeSkyfaller(
             DefDatabase<ThingDef>.GetNamed("HiveDropIncoming"), ThingDefOf.ShipChunk);
-        val.hiveCount = hiveCount;
-        GenSpawn.Spawn(val, pos, map);
+        skyfaller.hiveCount = hiveCount;
+        GenSpawn.Spawn(skyfaller, pos, map);
         // A chunk is skipped when no cell within 5 of the hive can be found for it.
         for (var i = 0; i < countToDrop - 1; i++)
-            if (TryFindDropCell(pos, map, 5, out var pos2))
-                SkyfallerMaker.SpawnSkyfaller(ThingDefOf.ShipChunkIncoming, ThingDefOf.ShipChunk, pos2, map);
+            if (TryFindDropCell(pos, map, 5, out var chunkCell))
+                SkyfallerMaker.SpawnSkyfaller(ThingDefOf.ShipChunkIncoming, ThingDefOf.ShipChunk, chunkCell, map);
     }
 
     private static bool TryFindDropCell(IntVec3 nearLoc, Map map, int maxDist, out IntVec3 pos)
